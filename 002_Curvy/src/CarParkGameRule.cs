@@ -70,13 +70,16 @@ public class CarParkGameRule : MonoBehaviour {
 		// The start point must exist in the loaded level; it is destroyed after the car has been
 		// spawned.
 		GameObject startPoint = GameObject.Find ("CarStartPoint");
-		GameObject carobj=(GameObject)Instantiate(Resources.Load("Bus/"+Main.Sington().GetUserData().nowcar));
+		GameObject carobj=(GameObject)Instantiate(Resources.Load("Bus/"+Main.Sington().GetUserData().nowcar), startPoint.transform.position, startPoint.transform.rotation);
 		userCar = carobj.GetComponent<RCCCarControllerV2>();
 		followCamera.target = carobj.transform;
 		Destroy (startPoint);
 		// Each stop that completes boarding decrements this count, and the final point is enabled
 		// when it reaches zero.
 		missionCount = GameObject.FindGameObjectsWithTag ("MissionPoint").Length;
+		if (level == 1) {
+			Invoke ("ShowTip1",1f);
+		}
 	}
 
 	private void ShowTip1(){
@@ -119,6 +122,10 @@ public class CarParkGameRule : MonoBehaviour {
 	void ParkComplete(NotificationCenter.Notification note){			
 		followCamera.ChangeCameraByName ("Camera2");
 		userCar.canControl = false;
+		// A truck parked at its unload point is offered the unload button.
+		if (userCar.GetComponent<TruckAni> () != null) {
+			unloadBtn.gameObject.SetActive (true);
+		}
 	}
 
 	void OutSide(NotificationCenter.Notification note){			
@@ -138,6 +145,7 @@ public class CarParkGameRule : MonoBehaviour {
 	void GoodChange(NotificationCenter.Notification note){
 		nowGoods = ((GoodTriger)note.sender).totleGoods;
 		uiCtrl.FreashGoodData (((GoodTriger)note.sender).totleGoods + "/" + ((GoodTriger)note.sender).goods.Length);
+		ShowGoodLoseOver ();
 	}
 
 	void ShowGoodLoseOver(){
@@ -238,9 +246,8 @@ public class CarParkGameRule : MonoBehaviour {
 		if (Main.Sington ().GetNowLevelData (Main.Sington().GetUserData().nowlevel+1) != null) {
 			Main.Sington ().GetNowLevelData (Main.Sington().GetUserData().nowlevel+1).isunlcok=true;
 		}
-		// The goods line shows completeGoods, taken at unload, but the payout below uses nowGoods,
-		// the last GoodChange value; the two can differ.
-		uiCtrl.SetWinInfo (coinbonus, (int)completeGoods * 50, "x" + starsbonus + "  x" + Main.Sington().GetNowLevelData(level).money, "x" + (int)completeGoods + "  x50");
+		// The goods line shows nowGoods, the last GoodChange value, which the payout below uses.
+		uiCtrl.SetWinInfo (coinbonus, nowGoods * 50, "x" + starsbonus + "  x" + Main.Sington().GetNowLevelData(level).money, "x" + nowGoods + "  x50");
 		Main.Sington ().GetUserData ().money += coinbonus + nowGoods * 50;
 
 		DOVirtual.DelayedCall (delay, () => {
@@ -312,6 +319,7 @@ public class CarParkGameRule : MonoBehaviour {
 			Loading.LoadScene ("SceneSelect", "Loading");
 			return;
 		}
+		TimeManager.scale = 1;
 		Main.Sington ().GetUserData ().nowlevel++;
 		Loading.LoadScene ("Garage", "Loading");
 	}

@@ -36,8 +36,8 @@ public class Cover : MonoBehaviour {
 
 	private bool isSettingOpen=false;
 	/// <summary>
-	/// Toggles the settings panel; OnCloseSetting hides it without resetting isSettingOpen, so the
-	/// next press may try to hide it again.
+	/// Toggles the settings panel; OnCloseSetting hides it and resets isSettingOpen, so the next
+	/// press opens it again.
 	/// </summary>
 	public void OnSetting(){
 		if (!isSettingOpen) {
@@ -52,6 +52,7 @@ public class Cover : MonoBehaviour {
 	}
 
 	public void OnCloseSetting(){
+		isSettingOpen = false;
 		UITween.HideTween ("Setting");
 
 	}

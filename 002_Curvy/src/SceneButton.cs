@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GameDataEditor;
+using DarkTonic.MasterAudio;
 
 /// <summary>
 /// 选择场景面板按钮
