@@ -262,7 +262,7 @@ public static class Scenes
     static GameObject Level1()
     {
         var level = Go("Level1");
-        Go("CarStartPoint", level);
+        Go("CarStartPoint", level, 0, 0, -10);
         Stop(level, 40);
         Stop(level, 100);
         var outSide = Go("OutSide", level, 30, 0, 80);
@@ -291,7 +291,7 @@ public static class Scenes
     static GameObject Level2()
     {
         var level = Go("Level2");
-        Go("CarStartPoint", level);
+        Go("CarStartPoint", level, 10, 0, -10);
         var belt = Go("Conveyor", level, 20, 0.5f, 30);
         Box(belt, 2, 1, 8);
         var conveyor = belt.AddComponent<TransmissionControl>();
@@ -308,7 +308,7 @@ public static class Scenes
         var arrow = Go("Arrow", level, 20, 6, 42);
         arrow.SetActive(false);
         arrowCube.AddComponent<ArrowTriger>().arrow = arrow;
-        Point<ParkingPoint>(Go("UnloadPoint", level, -20, 0, 80));
+        Point<ParkingPoint>(Go("UnloadPoint", level, -20, 0, 80), "UnloadParking");
         return level;
     }
 

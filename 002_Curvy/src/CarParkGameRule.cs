@@ -309,6 +309,7 @@ public class CarParkGameRule : MonoBehaviour {
 	}
 
 	public void OnNextLevel(){
+		TimeManager.scale = 1;
 		// With no next level this returns to the cover; if the next level belongs to another
 		// scene, it goes to scene select without advancing nowlevel.
 		if (Main.Sington ().GetNowLevelData (Main.Sington ().GetUserData ().nowlevel + 1) == null) {
@@ -319,7 +320,6 @@ public class CarParkGameRule : MonoBehaviour {
 			Loading.LoadScene ("SceneSelect", "Loading");
 			return;
 		}
-		TimeManager.scale = 1;
 		Main.Sington ().GetUserData ().nowlevel++;
 		Loading.LoadScene ("Garage", "Loading");
 	}
