@@ -428,9 +428,12 @@ public class WorldTests
         var creator = Play.Get<RoadMapCreator>("RoadMap");
         Engine.Call(creator, "CrearWorld");
         var tiles = creator.loadmap;
-        Assert.Equal(new Vector3(0, 0, 130), tiles[1].transform.position);
-        for (int i = 2; i < tiles.Count; i++)
-            Assert.Equal(tiles[i - 1].transform.position + new Vector3(tiles[i - 1].outMapVec.x, 0, tiles[i - 1].outMapVec.y) * 130, tiles[i].transform.position);
+        for (int i = 1; i < tiles.Count - 1; i++)
+        {
+            Assert.Equal(tiles[i].transform.position - tiles[i - 1].transform.position, tiles[i].transform.forward * 130);
+            Vector3 exit = Quaternion.Inverse(tiles[i].transform.rotation) * new Vector3(tiles[i].outMapVec.x, 0, tiles[i].outMapVec.y);
+            Assert.Contains(new Vector2(Mathf.Round(exit.x), Mathf.Round(exit.z)), tiles[i].exits);
+        }
         Assert.Equal(tiles[tiles.Count - 2].transform.position, tiles[tiles.Count - 1].transform.position + tiles[tiles.Count - 1].transform.forward * 130);
         Assert.Equal((tiles.Count - 2, 13f * (tiles.Count - 2)), (creator.mapsName.Count, creator.BestTime));
         creator.CreatLevel();

@@ -27,7 +27,7 @@ public class SDKManager
 
     public void BillItem(SDKComponent item, string key)
     {
-        Debug.Log("Billing: " + key + " unpaid");
+        Debug.Log("Billing: " + key + (payForTests ? " paid by a test" : " unpaid"));
         if (payForTests) item.BuySucceeded();
     }
 }
