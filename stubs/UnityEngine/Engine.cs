@@ -66,7 +66,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            Time.unscaledTime += FrameTime;
             foreach (GameObject o in objects.ToList()) if (o.transform.parent == null) Wake(o, false);
             foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
             if (Time.timeScale > 0)
@@ -159,7 +158,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1;
-        public static float time, unscaledTime;
+        public static float time;
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
     }
