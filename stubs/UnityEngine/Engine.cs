@@ -55,7 +55,7 @@ namespace UnityEngine
             building = true;
             try { if (scenes.TryGetValue(name, out Action build)) build(); }
             finally { building = false; }
-            foreach (GameObject o in objects.ToList()) if (o.transform.parent == null) Wake(o, false);
+            WakeNew();
         }
 
         public static void Run(float seconds)
@@ -66,7 +66,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            foreach (GameObject o in objects.ToList()) if (o.transform.parent == null) Wake(o, false);
+            WakeNew();
             foreach (MonoBehaviour b in Live()) if (!b.started) { b.started = true; Call(b, "Start"); }
             if (Time.timeScale > 0)
             {
@@ -99,6 +99,12 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Hierarchy(GameObject go)
         {
             return new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Hierarchy(c.gameObject)));
+        }
+
+        /// <summary>Wakes what the scene's builder or the driving program has created since the last time.</summary>
+        static void WakeNew()
+        {
+            foreach (GameObject o in objects.ToList()) if (o.transform.parent == null) Wake(o, false);
         }
 
         /// <summary>Awake and OnEnable for components that have not woken; OnEnable again for the others where asked.</summary>

@@ -98,15 +98,12 @@ namespace UnityEngine
                 if ((body.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
                 body.transform.position += v * dt;
             }
-            var boxes = live.OfType<BoxCollider>().OrderBy(c => c.id).ToList();
+            var boxes = live.OfType<BoxCollider>().OrderBy(c => c.id).Select(c => (box: c, body: c.attachedRigidbody, bounds: c.Bounds())).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
-                {
-                    Rigidbody ra = boxes[i].attachedRigidbody, rb = boxes[j].attachedRigidbody;
-                    if ((ra != null || rb != null) && ra != rb && Overlap(boxes[i].Bounds(), boxes[j].Bounds()))
-                        now.Add((boxes[i], boxes[j]));
-                }
+                    if ((boxes[i].body != null || boxes[j].body != null) && boxes[i].body != boxes[j].body && Overlap(boxes[i].bounds, boxes[j].bounds))
+                        now.Add((boxes[i].box, boxes[j].box));
             foreach (var pair in now.Where(p => !contacts.Contains(p)).ToList()) Send(pair, "Enter");
             foreach (var pair in contacts.Where(p => !now.Contains(p)).ToList())
                 if (pair.Item1 != null && pair.Item2 != null && pair.Item1.gameObject.activeInHierarchy && pair.Item2.gameObject.activeInHierarchy)
