@@ -128,9 +128,13 @@ public class RoadMapCreator : MonoBehaviour {
 	}
 	void CreatOne()
 	{
-		// A tile with several difficulty flags uses up one from each matching counter; the first
-		// counter that is empty rejects the pick with no roll-back.
+		// A tile with several difficulty flags uses up one from each matching counter; a pick
+		// with any matching counter empty is rejected before a counter is used.
 		int index = Random.Range(0, maps.Length);
+		if (maps[index].GetComponent<Map>().medium && mediumCountSave <= 0 || maps[index].GetComponent<Map>().hard && hardCountSave <= 0)
+		{
+			return;
+		}
 		if (maps[index].GetComponent<Map>().easy)
 		{
 			if (easyCountSave>0)
