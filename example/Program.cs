@@ -112,7 +112,7 @@ public static class Program
         return v == null ? "null" : v.ToString();
     }
 
-    /// <summary>The libraries' values (J1 to J4), as a caller gets them.</summary>
+    /// <summary>The libraries' values, as a caller gets them.</summary>
     static void Library()
     {
         foreach (Type t in typeof(mix_mode_enum).Assembly.GetTypes().Where(t => t.IsEnum && t.Name.EndsWith("_enum")).OrderBy(t => t.Name))

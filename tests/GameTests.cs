@@ -57,7 +57,7 @@ static class Play
 public class MenuTests
 {
     [Fact]
-    public void J5_CoverKeepsTheSettingsAndOpensTheMenus()
+    public void CoverKeepsTheSettingsAndOpensTheMenus()
     {
         PersistentAudioSettings.MixerVolume = 0;
         MasterAudio.StartPlaylist("InGame");
@@ -92,7 +92,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_CoinsFollowTheMoneyAndOnlyAPaidPurchaseAddsThem()
+    public void CoinsFollowTheMoneyAndOnlyAPaidPurchaseAddsThem()
     {
         Play.Load("Shop", money: 100);
         var noAds = Play.Get<BuyCashButton>("RemoveAds");
@@ -111,7 +111,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_SceneSelectListsTheScenesAndUnlocksWithEnoughCoins()
+    public void SceneSelectListsTheScenesAndUnlocksWithEnoughCoins()
     {
         var desert = (GDESceneDataData)Main.Sington().GetGameDate()["Desert"];
         desert.isunlcok = false;
@@ -155,7 +155,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_TheLevelWearsTheChosenScenesSkin()
+    public void TheLevelWearsTheChosenScenesSkin()
     {
         Play.Load("Level", place: "Desert");
         var skin = Play.Get<SceneChanger>("SceneCtrl");
@@ -168,7 +168,7 @@ public class MenuTests
 public class LevelTests
 {
     [Fact]
-    public void J9_TheLevelStartsAtTheStartPointAndCountsDown()
+    public void TheLevelStartsAtTheStartPointAndCountsDown()
     {
         Play.Load("Level");
         Assert.Equal(new Vector3(0, 0, -10), Play.Rule.userCar.transform.position);
@@ -193,7 +193,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J10_DrivingOutsideCrashesTheVehicle()
+    public void DrivingOutsideCrashesTheVehicle()
     {
         Play.Load("Level");
         Play.Move("Bus", 30, 50);
@@ -213,7 +213,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J11_PauseStopsTimeAndTheButtonsNavigate()
+    public void PauseStopsTimeAndTheButtonsNavigate()
     {
         Play.Load("Level");
         Play.Rule.ShowPause();
@@ -270,7 +270,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J12_TheBusPicksUpThePassengersAtEachStop()
+    public void TheBusPicksUpThePassengersAtEachStop()
     {
         Play.Load("Level");
         var stops = Engine.objects.Where(o => o.name == "Stop").Select(o => o.GetComponent<BusParkMission>()).ToList();
@@ -291,7 +291,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J13_TheFinalPointWinsStarsAndCoinsOnce()
+    public void TheFinalPointWinsStarsAndCoinsOnce()
     {
         Play.Load("Level", money: 0);
         Main.Sington().GetNowLevelData(1).nowStars = 1;
@@ -326,7 +326,7 @@ public class LevelTests
 public class TruckTests
 {
     [Fact]
-    public void J14_TheConveyorLoadsTheParkedTruck()
+    public void TheConveyorLoadsTheParkedTruck()
     {
         Play.Load("Level", level: 2);
         Play.Move("Truck", 20, 42);
@@ -367,7 +367,7 @@ public class TruckTests
     }
 
     [Fact]
-    public void J15_LostGoodsLowerTheCountAndLosingAllFails()
+    public void LostGoodsLowerTheCountAndLosingAllFails()
     {
         Play.Load("Level", level: 2);
         Play.Get<GoodTriger>("GoodTriger").Show();
@@ -381,7 +381,7 @@ public class TruckTests
     }
 
     [Fact]
-    public void J16_TheUnloadButtonTipsTheGoodsAndWinsWithThemOnce()
+    public void TheUnloadButtonTipsTheGoodsAndWinsWithThemOnce()
     {
         Play.Load("Level", level: 2, money: 0);
         Play.Get<GoodTriger>("GoodTriger").Show();
@@ -410,7 +410,7 @@ public class TruckTests
 public class WorldTests
 {
     [Fact]
-    public void J17_TheAICarDrivesFromRoadPointToRoadPoint()
+    public void TheAICarDrivesFromRoadPointToRoadPoint()
     {
         Play.Load("Level");
         var car = Play.Get<AICar>("AICar");
@@ -422,7 +422,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J18_TheRoadMapChainsItsTilesAndLaysThemAgain()
+    public void TheRoadMapChainsItsTilesAndLaysThemAgain()
     {
         Play.Load("RoadMap");
         var creator = Play.Get<RoadMapCreator>("RoadMap");
@@ -441,7 +441,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J19_BackLightsFollowTheStickAndWheelsTheirColliders()
+    public void BackLightsFollowTheStickAndWheelsTheirColliders()
     {
         Play.Load("Level");
         CrossPlatformInputManager.SetAxis("Vertical", 1);
@@ -456,7 +456,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J20_ArrowDoorAndSignInTheLevels()
+    public void ArrowDoorAndSignInTheLevels()
     {
         Play.Load("Level");
         Material door = Play.Get<Renderer>("ColorDoor").material;
@@ -475,7 +475,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J21_GarageViewsMoveTheCameraAndReadItsPlace()
+    public void GarageViewsMoveTheCameraAndReadItsPlace()
     {
         Play.Load("Garage");
         Assert.Equal(new Vector3(0, 3, -8), Camera.main.transform.position);
