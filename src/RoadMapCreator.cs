@@ -53,7 +53,7 @@ public class RoadMapCreator : MonoBehaviour {
 		Instantiate(endMap, endMapPosition, Quaternion.Euler(endMapAngle));
 	}
 	[ContextMenu("CreatMap")]
-	void CrearWorld()
+	void CreatWorld()
 	{
 		// Clear uses DestroyImmediate, so it also works from the context menu in edit mode.
 		Clear();
@@ -61,7 +61,7 @@ public class RoadMapCreator : MonoBehaviour {
 		mediumCountSave = mediumCount;
 		hardCountSave = hardCount;
 
-        int time = 1000;
+        int tries = 1000;
 		// Stops once any tier counter drops below zero. CreatOne never does that, so in practice
 		// the loop ends only after 1000 tries, and the counts just cap how many tiles of each tier
 		// are placed.
@@ -69,45 +69,45 @@ public class RoadMapCreator : MonoBehaviour {
 		{
 			
 			CreatOne();
-            time--;
+            tries--;
             // Guards against an endless loop when the random picks keep failing.
-            if (time <= 0)
+            if (tries <= 0)
             {
                 break;
             }
 		}
 
-		Map tempM = ((GameObject)Instantiate(startMap, new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+		Map tile = ((GameObject)Instantiate(startMap, Vector3.zero, Quaternion.identity)).GetComponent<Map>();
 		// The start tile is inserted at index 0, so loadmap[Count-1] is still the last road tile.
-		loadmap.Insert(0,tempM);
-		tempM.transform.parent = transform;
-		this.startMapPosition = tempM.transform.position;
-		this.startMapAngle = tempM.transform.eulerAngles;
+		loadmap.Insert(0,tile);
+		tile.transform.parent = transform;
+		this.startMapPosition = tile.transform.position;
+		this.startMapAngle = tile.transform.eulerAngles;
 
 		// Steps one grid cell past the last tile's exit; each cell is 130 units, so exit (1,0)
 		// from cell (0,3) places the end tile at (130, 0, 390).
 		nowVec += loadmap[loadmap.Count - 1].outMapVec;
-		tempM = ((GameObject)Instantiate(endMap, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
+		tile = ((GameObject)Instantiate(endMap, new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.identity)).GetComponent<Map>();
 		if (loadmap[loadmap.Count - 1].outMapVec.x == 1)
 		{
-			tempM.transform.localEulerAngles = new Vector3(0, 270, 0);
+			tile.transform.localEulerAngles = new Vector3(0, 270, 0);
 		}
 		if (loadmap[loadmap.Count - 1].outMapVec.x == -1)
 		{
-			tempM.transform.localEulerAngles = new Vector3(0, 90, 0);
+			tile.transform.localEulerAngles = new Vector3(0, 90, 0);
 		}
 		if (loadmap[loadmap.Count - 1].outMapVec.y == 1)
 		{
-			tempM.transform.localEulerAngles = new Vector3(0, 180, 0);			
+			tile.transform.localEulerAngles = new Vector3(0, 180, 0);			
 		}
 		if (loadmap[loadmap.Count - 1].outMapVec.y == -1)
 		{
-			tempM.transform.localEulerAngles = new Vector3(0, 0, 0);
+			tile.transform.localEulerAngles = new Vector3(0, 0, 0);
 		}
-		loadmap.Add(tempM);
-		tempM.transform.parent = transform;
-		this.endMapPosition = tempM.transform.position;
-		this.endMapAngle = tempM.transform.eulerAngles;
+		loadmap.Add(tile);
+		tile.transform.parent = transform;
+		this.endMapPosition = tile.transform.position;
+		this.endMapAngle = tile.transform.eulerAngles;
 		// The best time allows 13 seconds per road tile, for example 10 tiles give 130.
 		BestTime = this.mapsName.Count*13;
 	}
@@ -180,15 +180,15 @@ public class RoadMapCreator : MonoBehaviour {
 			nowInVec = loadmap[loadmap.Count - 1].outMapVec;
 		}
 		nowVec += nowInVec;		
-		Map temp = ((GameObject)Instantiate(maps[index], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.Euler(0, 0, 0))).GetComponent<Map>();
-		temp.gameObject.name = maps[index].name;
-		temp.ChooseRotateRandom(nowInVec);		
-		temp.transform.parent = transform;
-		loadmap.Add(temp);
+		Map tile = ((GameObject)Instantiate(maps[index], new Vector3(nowVec.x * 130, 0, nowVec.y * 130), Quaternion.identity)).GetComponent<Map>();
+		tile.gameObject.name = maps[index].name;
+		tile.ChooseRotateRandom(nowInVec);		
+		tile.transform.parent = transform;
+		loadmap.Add(tile);
 		mapIndex.Add(nowVec);
-		this.mapsName.Add(temp.gameObject.name);
-		this.mapsPosition.Add(temp.transform.position);
-		this.mapsAnlge.Add(temp.transform.eulerAngles);
+		this.mapsName.Add(tile.gameObject.name);
+		this.mapsPosition.Add(tile.transform.position);
+		this.mapsAnlge.Add(tile.transform.eulerAngles);
 		nowIndex++;
 	}
 }

@@ -426,7 +426,7 @@ public class WorldTests
     {
         Play.Load("RoadMap");
         var creator = Play.Get<RoadMapCreator>("RoadMap");
-        Engine.Call(creator, "CrearWorld");
+        Engine.Call(creator, "CreatWorld");
         var tiles = creator.loadmap;
         for (int i = 1; i < tiles.Count - 1; i++)
         {
