@@ -34,8 +34,8 @@ public class ParkingPointBase : MonoBehaviour {
 			{
 				// Euler angles wrap at 360, so a difference below 20 or above 340 means the
 				// headings are within 20 degrees either way.
-				float temp = Mathf.Abs(mTransform.eulerAngles.y - cube02.hitObject.transform.eulerAngles.y);
-				if (temp < 20 || temp > 340)
+				float angle = Mathf.Abs(mTransform.eulerAngles.y - cube02.hitObject.transform.eulerAngles.y);
+				if (angle < 20 || angle > 340)
 				{
 					return true;
 				}

@@ -109,7 +109,7 @@ public class TransmissionControl : MonoBehaviour
                     movingGameObject.transform.parent = null;
                     // OnCollisionExit matches items by this name, so goodsName must not change
                     // while items are on the belt.
-                    movingGameObject.gameObject.name = goodsName;                    
+                    movingGameObject.name = goodsName;                    
                     // Whichever world axis the belt moves along, the item's position is frozen on
                     // the other horizontal axis; if both checks pass, the Z check runs last and
                     // wins.
@@ -139,9 +139,9 @@ public class TransmissionControl : MonoBehaviour
             {
                 // Only the newest item is pushed, at a fixed 7 units per second along StartPoint's
                 // flattened forward; speed and velocitySpeed are not used here.
-                Vector3 temp = transform.FindChild("StartPoint").forward*7;
-                temp.y = 0;
-                movingGameObject.GetComponent<Rigidbody>().velocity = temp;
+                Vector3 push = transform.FindChild("StartPoint").forward*7;
+                push.y = 0;
+                movingGameObject.GetComponent<Rigidbody>().velocity = push;
             }
         }
     }
